@@ -2,11 +2,11 @@
  * Edits an appearance's background-image stretch margins at design time. EditValue takes the
  * AppearanceBase from the context instance, refuses it when it has no background image, and shows
  * the form through the Windows Forms editor service. On OK it returns margins built from the four
- * spinners; otherwise it returns the incoming value unchanged. On Load the form copies the current
- * margins into the spinners, sizes an inner panel to the image, limits each spinner to the image's
- * width or height, and then creates two scroll bars that pan the inner panel inside the outer
- * panel. Every spinner change repaints the four guide lines and, while the preview window is
- * visible, sends it the new margins.
+ * spinners; otherwise it returns the incoming value unchanged. On Load the form sizes an inner
+ * panel to the image, limits each spinner to the image's width or height, copies the current
+ * margins into the spinners, and then creates two scroll bars that pan the inner panel inside the
+ * outer panel. Every spinner change repaints the four guide lines and, once the preview window
+ * exists, sends it the new margins, so a hidden preview shows them when it is shown again.
  */
 #region Using directives
 
@@ -309,13 +309,14 @@ namespace Infragistics.Win
 		#endregion
 
 		/// <summary>
-		/// CreateScrollBars runs last because its ranges depend on pnlInner already having the
+		/// InitializeImage runs before InitializeMargins so that the spinners' limits already
+		/// allow the current margins. CreateScrollBars runs last because its ranges depend on pnlInner already having the
 		/// image's size.
 		/// </summary>
 		private void ImageBackgroundStretchMarginsTypeEditor_Load(object sender, System.EventArgs e)
 		{
-			InitializeMargins();
 			InitializeImage();
+			InitializeMargins();
 			
 			CreateScrollBars();
 		}
@@ -562,10 +563,10 @@ namespace Infragistics.Win
         /// <param name="e"><see cref="EventArgs"/>that describes the event.</param>
 		private void nud_ValueChanged(object sender, System.EventArgs e)
 		{
-			// Wired to both TextChanged and ValueChanged. A preview that exists but is hidden gets
-			// no update here.
+			// Wired to both TextChanged and ValueChanged. A hidden preview is updated too, so it
+			// shows the current margins when it is shown again.
 			this.pnlInner.Invalidate();
-			if ((null != this.previewForm) && (this.previewForm.Visible))
+			if (null != this.previewForm)
 				this.previewForm.SetMargins(this.Margins);
 		}
 
