@@ -310,8 +310,8 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// InitializeImage runs before InitializeMargins so that the spinners' limits already
-		/// allow the current margins. CreateScrollBars runs last because its ranges depend on pnlInner already having the
-		/// image's size.
+		/// allow the current margins. CreateScrollBars runs last because its ranges depend on
+		/// pnlInner already having the image's size.
 		/// </summary>
 		private void ImageBackgroundStretchMarginsTypeEditor_Load(object sender, System.EventArgs e)
 		{
