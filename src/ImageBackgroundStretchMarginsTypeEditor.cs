@@ -630,6 +630,7 @@ namespace Infragistics.Win
 			{
 				value = form.Margins;
 			}
+			form.Dispose();
 			return value;
 		}
 	}

@@ -159,8 +159,9 @@ public class EditorTests
 			ScrollBar bar = (ScrollBar)Find<Panel>(form, "pnlScrollBarH").Controls[0].Controls[0];
 			// Clicks on the track, right of the thumb, page the bar to its end.
 			for (int click = 0; click < 5; click++)
-				bar.GetType().GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-					.Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bar.Width - 30, bar.Height / 2, 0) });
+				foreach (string step in new[] { "OnMouseDown", "OnMouseUp" })
+					bar.GetType().GetMethod(step, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bar.Width - 30, bar.Height / 2, 0) });
 			Assert.Equal(-(1000 - outer.Width), inner.Left);
 
 			form.Width += 100;
