@@ -446,11 +446,10 @@ namespace Infragistics.Win
 		private void InitializeMargins()
 		{
 			// margin initializations
-			this.nudLeft.Value	= (decimal)appearance.ImageBackgroundStretchMargins.Left;
-			// Each integer margin is cast to decimal because NumericUpDown.Value is decimal.
-			this.nudTop.Value	= (decimal)appearance.ImageBackgroundStretchMargins.Top;
-			this.nudRight.Value	= (decimal)appearance.ImageBackgroundStretchMargins.Right;
-			this.nudBottom.Value= (decimal)appearance.ImageBackgroundStretchMargins.Bottom;
+			this.nudLeft.Value	= appearance.ImageBackgroundStretchMargins.Left;
+			this.nudTop.Value	= appearance.ImageBackgroundStretchMargins.Top;
+			this.nudRight.Value	= appearance.ImageBackgroundStretchMargins.Right;
+			this.nudBottom.Value= appearance.ImageBackgroundStretchMargins.Bottom;
 		}
 
 		/// <summary>
@@ -468,10 +467,10 @@ namespace Infragistics.Win
 
 			// Horizontal margins are capped at the image width and vertical ones at its height; a
 			// 1024x768 image allows left and right up to 1024 and top and bottom up to 768.
-			this.nudLeft.Maximum = (decimal)this.appearance.ImageBackground.Size.Width;
-			this.nudTop.Maximum = (decimal)this.appearance.ImageBackground.Size.Height;
-			this.nudRight.Maximum = (decimal)this.appearance.ImageBackground.Size.Width;
-			this.nudBottom.Maximum = (decimal)this.appearance.ImageBackground.Size.Height;
+			this.nudLeft.Maximum = this.appearance.ImageBackground.Size.Width;
+			this.nudTop.Maximum = this.appearance.ImageBackground.Size.Height;
+			this.nudRight.Maximum = this.appearance.ImageBackground.Size.Width;
+			this.nudBottom.Maximum = this.appearance.ImageBackground.Size.Height;
 		}
 
 		/// <summary>
